@@ -1,0 +1,11 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class SliderUI : MonoBehaviour
+{
+
+    public GameObject SliderGO;
+    public Slider slider;
+    public Text name;
+
+}

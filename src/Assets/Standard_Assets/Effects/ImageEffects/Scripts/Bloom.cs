@@ -1,0 +1,15 @@
+namespace UnityStandardAssets.ImageEffects
+{
+    public enum HDRBloomMode
+    {
+        Auto,
+        On,
+        Off
+    }
+
+    public enum BloomScreenBlendMode
+    {
+        Screen,
+        Add
+    }
+}
