@@ -187,6 +187,7 @@ public class CarHP : MonoBehaviour
     void SetUpElements(BodyKits bodykitsSetUp)
     {
         Debug.Log("настройка Body kits");
+        ditalsHolder.SetUPElements(bodykitsSetUp);
     }
 
     public void SetName(string name)

@@ -1,5 +1,4 @@
 using Assets.Scripts.Game;
-using Assets.Scripts.Infrastructure;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;

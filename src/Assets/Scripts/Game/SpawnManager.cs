@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Assets.Scripts.Game.DataScripts;
 using Assets.Scripts.Game.Mode;
 
 using UnityEngine;

@@ -1,4 +1,3 @@
-using Assets.Scripts.Game.DataScripts;
 using Assets.Scripts.Game.Mode;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -95,6 +94,7 @@ namespace Assets.Scripts.Game
                             PlayerData.currentHigeLevel++;
                         }
 
+                        PlayerData.missionLevel++;
                         GameManager.instance.LoardingImage.SetActive(true);
                         Time.timeScale = 1;
                         Debug.Log("NEXT" + PlayerData.missionPack);

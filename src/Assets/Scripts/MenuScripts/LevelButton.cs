@@ -8,6 +8,7 @@ public class LevelButton : MonoBehaviour
     {
         PlayerData.missionLevel = mission;
         PlayerData.missionPack = pack;
+        PlayerData.instance.missionType = MissionType.carrer;
         PlayerData.instance.SaveData();
     }
 }

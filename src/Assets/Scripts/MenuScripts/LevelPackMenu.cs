@@ -28,6 +28,13 @@ public class LevelPackMenu : MonoBehaviour
         }
         levelButtons.Clear();
 
+        for (int i = 0; i <= PlayerData.higeLevel; i++)
+        {
+            GameObject levelButton = Instantiate(levelButtonPrefab, levelButtonParent);
+            levelButton.GetComponent<LevelButton>().mission = i;
+            levelButton.GetComponent<LevelButton>().pack = packId;
+            levelButtons.Add(levelButton);
+        }
        
 
         int maxLvl = PlayerData.currentHigeLevel;

@@ -1,17 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Assets.Scripts.Game.DataScripts;
 using UnityEngine;
 
 namespace Assets.Scripts.Game.Mode
 {
-    public enum ModeType
-    {
-        Bomb,
-        Airplane
-    }
-
     public class ManagerMode : MonoBehaviour
     {
         public ModeBomb BombMode;
@@ -23,6 +16,8 @@ namespace Assets.Scripts.Game.Mode
         [ContextMenu("Init")]
         public void Init(ModeType typeMode = ModeType.Bomb)
         {
+            CurrentMode = typeMode;
+
             switch (typeMode)
             {
                 case ModeType.Bomb:
@@ -34,8 +29,6 @@ namespace Assets.Scripts.Game.Mode
                 default:
                     throw new ArgumentOutOfRangeException("typeMode", typeMode, null);
             }
-
-            CurrentMode = typeMode;
 
             PlayerDeathAction += RemoveDeathPlayer;
         }
