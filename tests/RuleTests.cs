@@ -38,7 +38,7 @@ public class RuleTests : GameTest
     public void BuyingNeedsEnoughGoldAndTheSaleLowersThePrice()
     {
         Run("tap Garage");
-        Assert.Contains("derby3 is not interactable", Run("tap Buy 2").Replace("Buy", "derby3"));
+        Assert.StartsWith("Buy is not interactable", Run("tap Buy 2"));
         Garage.carsInMenyList[2].OnBuyButton();
         Assert.Equal(3000, PlayerData.Gold);
         Assert.False(PlayerData.carInformation.GetCarOfType(CarType.derby3, CarClass.derbu).Bougth);
