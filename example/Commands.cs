@@ -14,7 +14,7 @@ public class Commands
     const float Frame = 0.05f;
 
     readonly Dictionary<string, string> shown = new Dictionary<string, string>();
-    readonly List<CarInList> cars = new List<CarInList>();
+    public readonly List<CarInList> cars = new List<CarInList>();
     GameManager match;
     string scene;
 
@@ -144,10 +144,11 @@ public class Commands
         List<string> order = new List<string>();
         Action<Component, string, string> add = (component, kind, value) =>
         {
-            string key = kind + " " + Path(component.transform);
+            string path = kind + " " + Path(component.transform);
+            string key = path;
             for (int n = 1; now.ContainsKey(key); n++)
             {
-                key = kind + " " + Path(component.transform) + "#" + n;
+                key = path + "#" + n;
             }
             now[key] = value;
             order.Add(key);

@@ -10,7 +10,6 @@ public abstract class GameTest : IDisposable
 {
     protected readonly string save = Path.Combine(Path.GetTempPath(), "derby-tests", Guid.NewGuid().ToString("N"));
     protected Commands game;
-    protected List<CarInList> cars;
 
     protected GameTest()
     {
@@ -36,16 +35,17 @@ public abstract class GameTest : IDisposable
         {
             output += game.Run(line);
         }
-        if (GameManager.instance != null && (cars == null || cars[0].carHP != GameManager.instance.carList[0].carHP))
-        {
-            cars = new List<CarInList>(GameManager.instance.carList);
-        }
         return output;
     }
 
     protected string StartLevel(string map, int level)
     {
         return Run("tap " + map, "tap Level " + level, "tap Start", "wait 0.1", "ok");
+    }
+
+    protected List<CarInList> cars
+    {
+        get { return game.cars; }
     }
 
     protected CarHP Car(int number)
