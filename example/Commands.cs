@@ -75,11 +75,15 @@ public class Commands
                         + (car.alive ? " alive" : " wrecked") + (car.IsHaveBomb ? " bomb" : "") + Target(car) + "\n");
                 }
                 break;
+            case "menu":
+                output.Append(Menu(string.Join(" ", words, 1, words.Length - 1)));
+                Frames(1);
+                break;
             case "screen":
                 shown.Clear();
                 break;
             default:
-                output.AppendLine("commands: tap NAME [N], wait SECONDS, ram A B SPEED, drown N, plane N, ok, cars, screen, quit");
+                output.AppendLine("commands: tap NAME [N], wait SECONDS, ram A B SPEED, drown N, plane N, ok, cars, menu ITEM, screen, quit");
                 break;
         }
         return output.Append(Changes()).ToString();
@@ -130,6 +134,24 @@ public class Commands
             }
         }
         return "no button " + name + "\n";
+    }
+
+    static string Menu(string item)
+    {
+        StringBuilder output = new StringBuilder();
+        foreach (MonoBehaviour behaviour in Object.FindObjectsOfType<MonoBehaviour>())
+        {
+            foreach (MethodInfo method in behaviour.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
+            {
+                ContextMenu menu = method.GetCustomAttribute<ContextMenu>();
+                if (menu != null && menu.menuItem == item)
+                {
+                    method.Invoke(behaviour, Array.ConvertAll(method.GetParameters(), parameter => parameter.DefaultValue));
+                    output.AppendLine("ran " + behaviour.GetType().Name + "." + method.Name + " on " + behaviour.name);
+                }
+            }
+        }
+        return output.Length > 0 ? output.ToString() : "nothing has the menu item " + item + "\n";
     }
 
     string Changes()

@@ -123,7 +123,8 @@ public class MenuTests : GameTest
     public void FreeCoinsAddAHundredGold()
     {
         Assert.Contains("text Canvas/Main/Money: 3100", Run("tap Earn"));
-        Assert.Equal(3100, PlayerData.Gold);
+        Restart();
+        Assert.Contains("text Canvas/Garage/Gold: 3100", Run("tap Garage"));
     }
 
     [Fact]
@@ -150,9 +151,11 @@ public class MenuTests : GameTest
     public void ClearResetsProgress()
     {
         Run("tap Garage", "tap Buy 1", "tap Buy 1");
-        PlayerData.instance.ClearData();
-        Assert.Equal(3000, PlayerData.Gold);
-        Assert.False(PlayerData.carInformation.GetCarOfType(CarType.derby2, CarClass.derbu).Bougth);
-        Assert.Equal("derby1", PlayerData.carInformation.currentCar.name);
+        Assert.Contains("ran PlayerData.ClearData on PlayerData", Run("menu Clear"));
+        Restart();
+        string garage = Run("tap Garage");
+        Assert.Contains("text Canvas/Garage/Gold: 3000", garage);
+        Assert.Contains("text Canvas/Garage/Car0/Buy/Text: Current car", garage);
+        Assert.Contains("text Canvas/Garage/Car1/Buy/Text: 2000", garage);
     }
 }

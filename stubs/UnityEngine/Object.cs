@@ -446,8 +446,11 @@ namespace UnityEngine
     [AttributeUsage(AttributeTargets.Method)]
     public sealed class ContextMenu : Attribute
     {
+        public readonly string menuItem;
+
         public ContextMenu(string itemName)
         {
+            menuItem = itemName;
         }
     }
 

@@ -124,8 +124,8 @@ public class PlayerData : MonoBehaviour
     public void ClearData()
     {
         PlayerPrefs.DeleteAll();
-        LoadDefault();
         carInformation.Clear();
+        LoadDefault();
         Initialize();
     }
 

@@ -11,6 +11,7 @@ public class EarnButton : MonoBehaviour
     void GiveReward()
     {
 		PlayerData.Gold += 100;
+		PlayerData.instance.SaveData();
 		moneyText.text = PlayerData.Gold.ToString();
         MIBEVO_Show.IncentivizedComplited -= GiveReward;
     }
