@@ -92,18 +92,8 @@ namespace UnityEngine
 
         public static T FindObjectOfType<T>() where T : Object
         {
-            foreach (GameObject go in World.objects)
-            {
-                if (go.activeInHierarchy)
-                {
-                    T found = go.GetComponent<T>();
-                    if (found != null)
-                    {
-                        return found;
-                    }
-                }
-            }
-            return null;
+            T[] found = FindObjectsOfType<T>();
+            return found.Length > 0 ? found[0] : null;
         }
 
         public static T[] FindObjectsOfType<T>() where T : Object
@@ -353,10 +343,9 @@ namespace UnityEngine
                 {
                     World.Wake(behaviour);
                 }
-                else if (behaviour.enabledNow)
+                else
                 {
-                    behaviour.enabledNow = false;
-                    World.Call(behaviour, "OnDisable", null);
+                    World.Disable(behaviour);
                 }
             }
         }

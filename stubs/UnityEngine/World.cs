@@ -133,13 +133,12 @@ namespace UnityEngine
             {
                 return;
             }
-            foreach (Coroutine coroutine in coroutines)
-            {
-                if (coroutine.owner == behaviour)
-                {
-                    coroutine.done = true;
-                }
-            }
+            behaviour.StopAllCoroutines();
+            Disable(behaviour);
+        }
+
+        internal static void Disable(MonoBehaviour behaviour)
+        {
             if (behaviour.enabledNow)
             {
                 behaviour.enabledNow = false;
