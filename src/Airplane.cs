@@ -41,7 +41,7 @@ public class Airplane : MonoBehaviour
         {
             var result = Mathf.SmoothDampAngle(transform.eulerAngles.y, 0, ref currentVel, speedRotate);
             transform.eulerAngles = new Vector3(transform.rotation.x, result, transform.rotation.z);
-            if (System.Math.Abs(gameObject.transform.eulerAngles.y) < 1)
+            if (System.Math.Abs(Mathf.DeltaAngle(gameObject.transform.eulerAngles.y, 0)) < 1)
             {
                 _isRotate = false;
                 _isRise = true;

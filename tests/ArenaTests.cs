@@ -87,6 +87,9 @@ public class ArenaTests : GameTest
         Assert.Null(UnityEngine.Object.FindObjectOfType<Airplane>());
         Run("wait 70");
         Assert.NotNull(UnityEngine.Object.FindObjectOfType<Airplane>());
+        UnityEngine.Object.FindObjectOfType<Airplane>().transform.eulerAngles = new Vector3(0, -90, 0);
+        Run("wait 15");
+        Assert.Null(UnityEngine.Object.FindObjectOfType<Airplane>());
     }
 
     [Fact]
@@ -183,9 +186,12 @@ public class ArenaTests : GameTest
     {
         StartLevel("Career", 0);
         Rigidbody body = Car(0).GetComponent<Rigidbody>();
-        body.velocity = new Vector3(0, 0, 20);
+        body.velocity = new Vector3(0, 0, 0.4f);
         Run("wait 1");
-        Assert.InRange(body.velocity.magnitude, 18f, 19.9f);
+        Assert.InRange(body.velocity.magnitude, 0.36f, 0.399f);
+        body.velocity = new Vector3(0, 0, 20);
+        Run("wait 0.1");
+        Assert.InRange(body.velocity.magnitude, 0f, 0.4f);
         GameManager.instance.RCCcamGO.transform.forward = new Vector3(1, 0, 0);
         Run("wait 0.3");
         Assert.Equal(1f, Car(1).nameText.transform.forward.x, 3);

@@ -76,6 +76,9 @@ public class MenuTests : GameTest
         Assert.Contains("text Canvas/Upgrades/Stat0/Value: 120", screen);
         Assert.Contains("text Canvas/Upgrades/Stat0/Panel/Price: 200", screen);
         Assert.True(MenuManager.instance.audioManagerMenu.upgradeSound.isPlaying);
+        Garage.sale = 10;
+        Run("tap Up", "tap Up");
+        Assert.Equal(2850 - 180 - 225, PlayerData.Gold);
         Run("tap Back");
         Assert.True(Garage.garageCanvas.activeSelf);
         Assert.False(Garage.upgradeManager.upgradeCanvas.activeSelf);

@@ -59,7 +59,7 @@ public class CarInMenu : MonoBehaviour
             BuyButtonText.text = currentCarInfo.Priсe.ToString();
             coinImage.SetActive(true);
 
-            if ((currentCarInfo.Priсe - currentCarInfo.Priсe / 100 * MenuManager.instance.garageManager.sale) <= PlayerData.Gold)
+            if ((currentCarInfo.Priсe - currentCarInfo.Priсe * MenuManager.instance.garageManager.sale / 100) <= PlayerData.Gold)
             {
                 BuyButtonButton.interactable = true;
             }
@@ -93,7 +93,7 @@ public class CarInMenu : MonoBehaviour
             MenuManager.instance.garageManager.RefrechButtons();
         }
 
-        else if ((currentCarInfo.Priсe - currentCarInfo.Priсe / 100 * MenuManager.instance.garageManager.sale) <= PlayerData.Gold)
+        else if ((currentCarInfo.Priсe - currentCarInfo.Priсe * MenuManager.instance.garageManager.sale / 100) <= PlayerData.Gold)
         {
             BuyCar();
         }
@@ -105,10 +105,10 @@ public class CarInMenu : MonoBehaviour
 
     void BuyCar()
     {
-        if ((currentCarInfo.Priсe - currentCarInfo.Priсe / 100 * MenuManager.instance.garageManager.sale) <= PlayerData.Gold)
+        if ((currentCarInfo.Priсe - currentCarInfo.Priсe * MenuManager.instance.garageManager.sale / 100) <= PlayerData.Gold)
         {
             PlayerData.carInformation.GetCarOfType(currentCarInfo.type, currntCarClass).Bougth = true;
-            PlayerData.Gold -= (currentCarInfo.Priсe - currentCarInfo.Priсe / 100 * MenuManager.instance.garageManager.sale);
+            PlayerData.Gold -= (currentCarInfo.Priсe - currentCarInfo.Priсe * MenuManager.instance.garageManager.sale / 100);
             PlayerData.instance.SaveData();
             MenuManager.instance.audioManagerMenu.buyCarSound.Play();
             RefrechAll();

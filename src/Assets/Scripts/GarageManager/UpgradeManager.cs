@@ -104,7 +104,7 @@ public class UpgradeManager : MonoBehaviour
 
     public void Upgrade(int id)
     {
-        int price = (currentCarInfo.Upgrades[id] * 50 + 150) - ((currentCarInfo.Upgrades[id] * 50 + 150) / 100 * sale);
+        int price = (currentCarInfo.Upgrades[id] * 50 + 150) - ((currentCarInfo.Upgrades[id] * 50 + 150) * sale / 100);
 
         if (PlayerData.Gold >= price && currentCarInfo.Upgrades[id] < 20)
         {

@@ -33,6 +33,7 @@ public class EarnButton : MonoBehaviour
 
     public void EarnButtonHandler()
     {
+        MIBEVO_Show.IncentivizedComplited -= GiveReward;
         MIBEVO_Show.IncentivizedComplited += GiveReward;
         MIBEVO_Show.Instance.ShowIncentivized();
     }
