@@ -160,7 +160,7 @@ public class CarInfo
 
     [SerializeField] private int[] upgrades = new int[5];
 
-    public int Priсe
+    public int Price
     {
         get { return priсe; }
         set { priсe = value; }

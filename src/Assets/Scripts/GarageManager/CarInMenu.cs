@@ -56,10 +56,10 @@ public class CarInMenu : MonoBehaviour
         else
         {
             BuyButton.SetActive(true);
-            BuyButtonText.text = currentCarInfo.Priсe.ToString();
+            BuyButtonText.text = currentCarInfo.Price.ToString();
             coinImage.SetActive(true);
 
-            if ((currentCarInfo.Priсe - currentCarInfo.Priсe * MenuManager.instance.garageManager.sale / 100) <= PlayerData.Gold)
+            if ((currentCarInfo.Price - currentCarInfo.Price * MenuManager.instance.garageManager.sale / 100) <= PlayerData.Gold)
             {
                 BuyButtonButton.interactable = true;
             }
@@ -93,7 +93,7 @@ public class CarInMenu : MonoBehaviour
             MenuManager.instance.garageManager.RefrechButtons();
         }
 
-        else if ((currentCarInfo.Priсe - currentCarInfo.Priсe * MenuManager.instance.garageManager.sale / 100) <= PlayerData.Gold)
+        else if ((currentCarInfo.Price - currentCarInfo.Price * MenuManager.instance.garageManager.sale / 100) <= PlayerData.Gold)
         {
             BuyCar();
         }
@@ -105,10 +105,10 @@ public class CarInMenu : MonoBehaviour
 
     void BuyCar()
     {
-        if ((currentCarInfo.Priсe - currentCarInfo.Priсe * MenuManager.instance.garageManager.sale / 100) <= PlayerData.Gold)
+        if ((currentCarInfo.Price - currentCarInfo.Price * MenuManager.instance.garageManager.sale / 100) <= PlayerData.Gold)
         {
             PlayerData.carInformation.GetCarOfType(currentCarInfo.type, currntCarClass).Bougth = true;
-            PlayerData.Gold -= (currentCarInfo.Priсe - currentCarInfo.Priсe * MenuManager.instance.garageManager.sale / 100);
+            PlayerData.Gold -= (currentCarInfo.Price - currentCarInfo.Price * MenuManager.instance.garageManager.sale / 100);
             PlayerData.instance.SaveData();
             MenuManager.instance.audioManagerMenu.buyCarSound.Play();
             RefrechAll();
