@@ -28,7 +28,6 @@ public class DitalsHolder : MonoBehaviour
 
     public void SetUPElements(BodyKits bodyKits)
     {
-        elements = this.elements;
         elements[0] = bodyKits.front;
         elements[1] = bodyKits.porogi;
         elements[2] = bodyKits.porogi;
@@ -60,8 +59,8 @@ public class DitalsHolder : MonoBehaviour
                 {
                     frontBumper[elements[0] - 1].transform.SetParent(CarElementsHolder.transform);
                     frontBumperColl[elements[0] - 1].isTrigger = false;
-                    Rigidbody frithBumpRB = frontBumper[elements[0] - 1].AddComponent<Rigidbody>();
-                    frithBumpRB.AddForce(Vector3.up * 150 + UnityEngine.Random.insideUnitSphere * 200);
+                    Rigidbody bumperRB = frontBumper[elements[0] - 1].AddComponent<Rigidbody>();
+                    bumperRB.AddForce(Vector3.up * 150 + UnityEngine.Random.insideUnitSphere * 200);
                     elements[0] = 0;
                 }
                 break;
@@ -70,8 +69,8 @@ public class DitalsHolder : MonoBehaviour
                 {
                     LBumper[elements[1] - 1].transform.SetParent(CarElementsHolder.transform);
                     LBumperColl[elements[1] - 1].isTrigger = false;
-                    Rigidbody frithBumpRB = (Rigidbody)LBumper[elements[1] - 1].AddComponent(typeof(Rigidbody));
-                    frithBumpRB.AddForce(Vector3.up * 150 + UnityEngine.Random.insideUnitSphere * 200);
+                    Rigidbody bumperRB = LBumper[elements[1] - 1].AddComponent<Rigidbody>();
+                    bumperRB.AddForce(Vector3.up * 150 + UnityEngine.Random.insideUnitSphere * 200);
                     elements[1] = 0;
                 }
                 break;
@@ -80,8 +79,8 @@ public class DitalsHolder : MonoBehaviour
                 {
                     RBumper[elements[2] - 1].transform.SetParent(CarElementsHolder.transform);
                     RBumperColl[elements[2] - 1].isTrigger = false;
-                    Rigidbody frithBumpRB = (Rigidbody)RBumper[elements[2] - 1].AddComponent(typeof(Rigidbody));
-                    frithBumpRB.AddForce(Vector3.up * 150 + UnityEngine.Random.insideUnitSphere * 200);
+                    Rigidbody bumperRB = RBumper[elements[2] - 1].AddComponent<Rigidbody>();
+                    bumperRB.AddForce(Vector3.up * 150 + UnityEngine.Random.insideUnitSphere * 200);
                     elements[2] = 0;
                 }
                 break;
@@ -90,8 +89,8 @@ public class DitalsHolder : MonoBehaviour
                 {
                     rearBumper[elements[3] - 1].transform.SetParent(CarElementsHolder.transform);
                     rearBumperColl[elements[3] - 1].isTrigger = false;
-                    Rigidbody frithBumpRB = (Rigidbody)rearBumper[elements[3] - 1].AddComponent(typeof(Rigidbody));
-                    frithBumpRB.AddForce(Vector3.up * 150 + UnityEngine.Random.insideUnitSphere * 200);
+                    Rigidbody bumperRB = rearBumper[elements[3] - 1].AddComponent<Rigidbody>();
+                    bumperRB.AddForce(Vector3.up * 150 + UnityEngine.Random.insideUnitSphere * 200);
                     elements[3] = 0;
                 }
                 break;
