@@ -188,7 +188,7 @@ public class CarAttak : MonoBehaviour
                     CreateElements();
                     CreateElements();
                     var damageOne = Math.Abs(selfRB.velocity.magnitude) * maxDamage * gameManagerSkript.damageMulnipl;
-                    damageOne = Mathf.Clamp(damageOne, 0, (float)maxDamage * 0.8f);
+                    damageOne = Mathf.Clamp(damageOne, 0, maxDamage * 0.8f);
                     if (storonaudara != DitalsHolder.Storona.Front && other.GetComponent<CarHP>().alive)
                     {
                         other.GetComponent<CarHP>().TakeDamage((int)damageOne, storonaudara, CauseOfDeath.enemy);

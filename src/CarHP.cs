@@ -85,13 +85,13 @@ public class CarHP : MonoBehaviour
 
     void SetParaticles()
     {
-        if ((float)curretHP / (float)maxHP < 0.7f)
+        if ((float)curretHP / maxHP < 0.7f)
         {
             paraticliesWight.SetActive(true);
             paraticliesBlack.SetActive(false);
             paraticliesExplosion.SetActive(false);
         }
-        if ((float)curretHP / (float)maxHP < 0.3f)
+        if ((float)curretHP / maxHP < 0.3f)
         {
             paraticliesWight.SetActive(false);
             paraticliesBlack.SetActive(true);
@@ -144,7 +144,7 @@ public class CarHP : MonoBehaviour
         else
         {
             gameManagerScript.ChengeSliderValiue(idSlider, curretHP);
-            onSceneSlider.SetHPSlider(((float)curretHP / (float)maxHP));
+            onSceneSlider.SetHPSlider((float)curretHP / maxHP);
         }
 
         SetParaticles();
