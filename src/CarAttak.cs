@@ -146,40 +146,40 @@ public class CarAttak : MonoBehaviour
             previousTarget = other.gameObject;
             StartCoroutine(CoolDown());
             Rigidbody otherRB = other.GetComponent<Rigidbody>();
-            var lenthOne = Math.Abs(Vector3.Distance(selfRB.velocity, otherRB.velocity));
-            var sum = ((transform.forward + other.transform.forward)).magnitude;
-            var sum2 = ((transform.forward + other.transform.right)).magnitude;
-            DitalsHolder.Storona storonaudara;
-            if (sum < 1)
+            var deltaSpeed = Math.Abs(Vector3.Distance(selfRB.velocity, otherRB.velocity));
+            var yDelta = (transform.forward + other.transform.forward).magnitude;
+            var xDelta = (transform.forward + other.transform.right).magnitude;
+            DitalsHolder.Storona hitSide;
+            if (yDelta < 1)
             {
 
-                if (sum2 > 1.7f || sum2 < 0.3)
+                if (xDelta > 1.7f || xDelta < 0.3)
                 {
-                    if (sum2 > 1.7f)
-                        storonaudara = DitalsHolder.Storona.L;
+                    if (xDelta > 1.7f)
+                        hitSide = DitalsHolder.Storona.L;
                     else
-                        storonaudara = DitalsHolder.Storona.R;
+                        hitSide = DitalsHolder.Storona.R;
                 }
                 else
                 {
-                    storonaudara = DitalsHolder.Storona.Rear;
+                    hitSide = DitalsHolder.Storona.Rear;
                 }
             }
             else
             {
-                if (sum2 > 1.7f || sum2 < 0.3)
+                if (xDelta > 1.7f || xDelta < 0.3)
                 {
-                    if (sum2 > 1.7f)
-                        storonaudara = DitalsHolder.Storona.L;
+                    if (xDelta > 1.7f)
+                        hitSide = DitalsHolder.Storona.L;
                     else
-                        storonaudara = DitalsHolder.Storona.R;
+                        hitSide = DitalsHolder.Storona.R;
                 }
                 else
                 {
-                    storonaudara = DitalsHolder.Storona.Front;
+                    hitSide = DitalsHolder.Storona.Front;
                 }
             }
-            if (lenthOne > 5)
+            if (deltaSpeed > 5)
             {
                 if (Math.Abs(selfRB.velocity.magnitude) > 5f)
                 {
@@ -187,11 +187,11 @@ public class CarAttak : MonoBehaviour
                     CreateElements();
                     CreateElements();
                     CreateElements();
-                    var damageOne = Math.Abs(selfRB.velocity.magnitude) * maxDamage * gameManagerSkript.damageMulnipl;
-                    damageOne = Mathf.Clamp(damageOne, 0, maxDamage * 0.8f);
-                    if (storonaudara != DitalsHolder.Storona.Front && other.GetComponent<CarHP>().alive)
+                    var dmg = Math.Abs(selfRB.velocity.magnitude) * maxDamage * gameManagerSkript.damageMulnipl;
+                    dmg = Mathf.Clamp(dmg, 0, maxDamage * 0.8f);
+                    if (hitSide != DitalsHolder.Storona.Front && other.GetComponent<CarHP>().alive)
                     {
-                        other.GetComponent<CarHP>().TakeDamage((int)damageOne, storonaudara, CauseOfDeath.enemy);
+                        other.GetComponent<CarHP>().TakeDamage((int)dmg, hitSide, CauseOfDeath.enemy);
                         gameManagerSkript.UpAggro(carSelfinList);
                         DriveAway();
                         selfGO.GetComponent<CarHP>().TransferBomb(other.GetComponent<CarHP>());

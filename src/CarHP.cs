@@ -106,7 +106,7 @@ public class CarHP : MonoBehaviour
         }
     }
 
-    public void TakeDamage(int damage, DitalsHolder.Storona storonaudara, CauseOfDeath causeOfDeath)
+    public void TakeDamage(int damage, DitalsHolder.Storona hitSide, CauseOfDeath causeOfDeath)
     {
         if (alive == false)
         {
@@ -150,7 +150,7 @@ public class CarHP : MonoBehaviour
         SetParaticles();
         if (curretHP < maxHP / 2)
         {
-            ditalsHolder.DesroySameElement(storonaudara);
+            ditalsHolder.DesroySameElement(hitSide);
         }
     }
 

@@ -46,35 +46,35 @@ public class PlayerAttak : MonoBehaviour
                 Rigidbody otherRB = other.GetComponent<Rigidbody>();
                 float deltaSpeed = Math.Abs(Vector3.Distance(selfRB.velocity, otherRB.velocity));
 
-                var ydelt = (transform.forward + other.transform.forward).magnitude;
+                var yDelta = (transform.forward + other.transform.forward).magnitude;
                 var xDelta = (transform.forward + other.transform.right).magnitude;
-                DitalsHolder.Storona triger;
+                DitalsHolder.Storona hitSide;
 
-                if (ydelt < 1)
+                if (yDelta < 1)
                 {
                     if (xDelta > 1.7f || xDelta < 0.3f)
                     {
                         if (xDelta > 1.7f)
-                            triger = DitalsHolder.Storona.L;
+                            hitSide = DitalsHolder.Storona.L;
                         else
-                            triger = DitalsHolder.Storona.R;
+                            hitSide = DitalsHolder.Storona.R;
                     }
 
                     else
-                        triger = DitalsHolder.Storona.Rear;
+                        hitSide = DitalsHolder.Storona.Rear;
                 }
                 else
                 {
                     if (xDelta > 1.7f || xDelta < 0.3f)
                     {
                         if (xDelta > 1.7f)
-                            triger = DitalsHolder.Storona.L;
+                            hitSide = DitalsHolder.Storona.L;
                         else
-                            triger = DitalsHolder.Storona.R;
+                            hitSide = DitalsHolder.Storona.R;
                     }
 
                     else
-                        triger = DitalsHolder.Storona.Front;
+                        hitSide = DitalsHolder.Storona.Front;
                 }
 
                 if (deltaSpeed > 6f)
@@ -100,7 +100,7 @@ public class PlayerAttak : MonoBehaviour
                                 GameManager.instance.storyManager.EventAlarm(StoryManager.AlarmEventName.kill);
 
                             Debug.Log("damage =" + dmg);
-                            otherCarHP.TakeDamage((int)dmg, triger, CauseOfDeath.enemy);
+                            otherCarHP.TakeDamage((int)dmg, hitSide, CauseOfDeath.enemy);
 
 
                             gameManagerSkript.UpAggro(carSelfinList);
