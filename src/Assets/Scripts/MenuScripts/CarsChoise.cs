@@ -15,8 +15,7 @@ public class CarsChoise : MonoBehaviour
 
                 chapters[i].transform.Find("ImageMask").Find("ImageLock").GetComponent<Image>().enabled = false;
                 chapters[i].transform.Find("ImageMask").Find("ImageBG").GetComponent<Image>().color = new Color(1, 1, 1, 1);
-                Button m = chapters[i].GetComponent<Button>();
-                m.interactable = true;
+                chapters[i].GetComponent<Button>().interactable = true;
                 continue;
             }
         }

@@ -45,8 +45,7 @@ public class LevelPackMenu : MonoBehaviour
         {
             levelButtons[i].transform.Find("Mask").Find("Lock").GetComponent<Image>().enabled = true;
             levelButtons[i].transform.Find("Mask").Find("ImageCar").GetComponent<Image>().color = new Color(1, 1, 1, 0.5f);
-            Button m = levelButtons[i].GetComponent<Button>();
-            m.interactable = false;
+            levelButtons[i].GetComponent<Button>().interactable = false;
         }
 
 
@@ -56,8 +55,7 @@ public class LevelPackMenu : MonoBehaviour
 
             levelButtons[i].transform.Find("Mask").Find("Lock").GetComponent<Image>().enabled = false;
             levelButtons[i].transform.Find("Mask").Find("ImageCar").GetComponent<Image>().color = new Color(1, 1, 1, 1);
-            Button m = levelButtons[i].GetComponent<Button>();
-            m.interactable = true;
+            levelButtons[i].GetComponent<Button>().interactable = true;
 
 
 
@@ -78,8 +76,7 @@ public class LevelPackMenu : MonoBehaviour
         {
             levelButtons[i].transform.Find("Mask").Find("Lock").GetComponent<Image>().enabled = true;
             levelButtons[i].transform.Find("Mask").Find("ImageCar").GetComponent<Image>().color = new Color(1, 1, 1, 0.5f);
-            Button m = levelButtons[i].GetComponent<Button>();
-            m.interactable = false;
+            levelButtons[i].GetComponent<Button>().interactable = false;
         }
 
 
@@ -89,8 +86,7 @@ public class LevelPackMenu : MonoBehaviour
 
             levelButtons[i].transform.Find("Mask").Find("Lock").GetComponent<Image>().enabled = false;
             levelButtons[i].transform.Find("Mask").Find("ImageCar").GetComponent<Image>().color = new Color(1, 1, 1, 1);
-            Button m = levelButtons[i].GetComponent<Button>();
-            m.interactable = true;
+            levelButtons[i].GetComponent<Button>().interactable = true;
 
 
 
