@@ -8,14 +8,14 @@ public class ElementsManagaer : MonoBehaviour
 
     public void CreateElement(Vector3 positionCollision)
     {
-        bool createD = false;
+        bool created = false;
         for (int i = 0; i < elementMass.Length; i++)
         {
-            if (!createD)
+            if (!created)
             {
                 if (!elementMass[i].activeInHierarchy)
                 {
-                    createD = true;
+                    created = true;
                     elementMass[i].transform.position = positionCollision + UnityEngine.Random.insideUnitSphere * 1 + Vector3.up;
                     elementMass[i].SetActive(true);
                     elementsRB[i].AddForce(Vector3.up * speed + UnityEngine.Random.insideUnitSphere * 200);
@@ -23,7 +23,7 @@ public class ElementsManagaer : MonoBehaviour
             }
         }
 
-        if (!createD)
+        if (!created)
         {
             int random = UnityEngine.Random.Range(0, elementMass.Length - 1);
             elementMass[random].transform.position = positionCollision;

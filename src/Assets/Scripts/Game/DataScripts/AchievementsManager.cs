@@ -15,15 +15,15 @@ public class AchievementsManager : ScriptableObject {
         
         for (int i = 0; i < PlayerData.achievementsDataConteiner.achievementsData.Count; i++)
         {
-            AchievementsData AD = PlayerData.achievementsDataConteiner.achievementsData[i];
-            AhiveInMenu Aim = AhiveInMenu[i];
-            if (AD.gotReward)
-                Aim.SetGotRew(AD);
-            else if (AD.itsGot)
-                Aim.SetGot(AD);
+            AchievementsData achievement = PlayerData.achievementsDataConteiner.achievementsData[i];
+            AhiveInMenu inMenu = AhiveInMenu[i];
+            if (achievement.gotReward)
+                inMenu.SetGotRew(achievement);
+            else if (achievement.itsGot)
+                inMenu.SetGot(achievement);
             else
             {
-                switch (AD.achiveEnum)
+                switch (achievement.achiveEnum)
                 {
                     case AchiveEnum.buyPoOneCar:
                         break;
