@@ -151,9 +151,7 @@ namespace Assets.Scripts.Game
 
             Debug.Log("Player stat = " + healpoint + "||" + damage + "||" + accel + "||" + stoping);
 
-            carinlist.carHP.StartCar(healpoint, damage, accel, stoping, maxSpeed, carinlist,
-            PlayerData.carInformation.GetCarOfType(carinlist.carType, carinlist.carClass).bodyKits
-            );
+            carinlist.carHP.StartCar(healpoint, damage, accel, stoping, maxSpeed, carinlist, kits);
 
         }
 
