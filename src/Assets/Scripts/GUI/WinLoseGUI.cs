@@ -100,10 +100,10 @@ public class WinLoseGUI : PauseGUI
         switch (PlayerData.instance.missionType)
         {
             case MissionType.random:
-                _rewardText.text = (reward).ToString();
+                _rewardText.text = reward.ToString();
                 break;
             case MissionType.carrer:
-                _rewardText.text = (reward).ToString();
+                _rewardText.text = reward.ToString();
                 break;
             default:
                 throw new ArgumentOutOfRangeException();
@@ -118,7 +118,7 @@ public class WinLoseGUI : PauseGUI
 
     public void DisplayLose(int reward)
     {
-        _rewardText.text = (reward).ToString();
+        _rewardText.text = reward.ToString();
         rewardPanel.SetActive(true);
         gameObject.SetActive(true);
     }
