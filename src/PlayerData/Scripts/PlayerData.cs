@@ -81,7 +81,7 @@ public class PlayerData : MonoBehaviour
         if (PlayerPrefs.HasKey("GoldCurrent"))
         {
             gold = PlayerPrefs.GetInt("GoldCurrent");
-            LoadBinaryFile();
+            LoadJsonFile();
         }
         else
         {
@@ -105,7 +105,7 @@ public class PlayerData : MonoBehaviour
     {
         PlayerPrefs.SetInt("GoldCurrent", gold);
         PlayerPrefs.Save();
-        SaveToBinaryFile();
+        SaveToJsonFile();
     }
 
     void OnApplicationQuit()
@@ -129,7 +129,7 @@ public class PlayerData : MonoBehaviour
         Initialize();
     }
 
-    private void SaveToBinaryFile()
+    private void SaveToJsonFile()
     {
         GameData gameData = new GameData
         {
@@ -148,7 +148,7 @@ public class PlayerData : MonoBehaviour
         File.WriteAllText(Application.persistentDataPath + savePath, JsonUtility.ToJson(gameData));
     }
 
-    private void LoadBinaryFile()
+    private void LoadJsonFile()
     {
         GameData gameData = null;
         if (File.Exists(Application.persistentDataPath + savePath))
@@ -179,7 +179,7 @@ public class PlayerData : MonoBehaviour
         else
         {
             Initialize();
-            SaveToBinaryFile();
+            SaveToJsonFile();
         }
     }
 
