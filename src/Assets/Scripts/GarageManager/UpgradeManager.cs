@@ -80,15 +80,15 @@ public class UpgradeManager : MonoBehaviour
         UpdateGoldText();
     }
 
-    private void SetUpCircls(float CurrentLvl, int MaxLvlUpdate, Image stateEngineUpgradeImage)
+    private void SetUpCircls(float CurrentLvl, int MaxLvlUpdate, Image progressImage)
     {
         if (CurrentLvl >= MaxLvlUpdate)
         {
-            stateEngineUpgradeImage.fillAmount = 1f;
+            progressImage.fillAmount = 1f;
         }
         else
         {
-            stateEngineUpgradeImage.fillAmount = ((CurrentLvl + 1f) / (MaxLvlUpdate + 1));
+            progressImage.fillAmount = ((CurrentLvl + 1f) / (MaxLvlUpdate + 1));
         }
     }
 
